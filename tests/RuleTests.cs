@@ -1,0 +1,71 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class RuleTests : GameTest
+{
+	[Fact]
+	public void Strings_follow_the_system_language_and_fall_back_to_the_default_file()
+	{
+		Assert.Equal("Rate the game", FDResources.GetString("label_rate_title"));
+		Application.systemLanguage = SystemLanguage.Russian;
+		Assert.Equal("Оцените игру", FDResources.GetString("label_rate_title"));
+		Assert.Equal("OK", FDResources.GetString("btn_rate_ok"));
+	}
+
+	[Fact]
+	public void Finishing_saves_progress_keeps_stars_and_opens_the_next_locked_level()
+	{
+		var progress = new GameObject("GameController").AddComponent<FDProgressManager>();
+		PlayerPrefs.SetString("Pack1_levels", "1203");
+		progress.SaveProgress("Pack1", 1, false);
+		Assert.Equal("2203", PlayerPrefs.GetString("Pack1_levels"));
+		progress.SaveProgress("Pack1", 2, true);
+		Assert.Equal("2313", PlayerPrefs.GetString("Pack1_levels"));
+		progress.SaveProgress("Pack1", 4, false);
+		Assert.Equal("2313", PlayerPrefs.GetString("Pack1_levels"));
+	}
+
+	[Fact]
+	public void First_run_records_the_packs_and_opens_the_first_level()
+	{
+		var progress = new GameObject("GameController").AddComponent<FDProgressManager>();
+		progress.InitiatePacks();
+		progress.InitiateLevels(progress.GetLastPack());
+		Assert.Equal("20_1", PlayerPrefs.GetString("Pack1"));
+		Assert.Equal("20_0", PlayerPrefs.GetString("Pack2"));
+		Assert.Equal("1" + new string('0', 19), PlayerPrefs.GetString("Pack1_levels"));
+	}
+
+	[Fact]
+	public void Banner_visibility_and_gravity_reach_the_android_preferences()
+	{
+		var preferences = Android.InMemorySharedPreference.getStaticInstance();
+		FDAdManager.get().SetBannerAdsEnabled(false);
+		Assert.False(preferences.getBoolean("__adsVisible", true));
+		FDAdManager.get().SetBannerAdsEnabled(true);
+		Assert.True(preferences.getBoolean("__adsVisible", false));
+		FDAdManager.get().SetAdsGravity(FDAdManager.Gravity.TOP);
+		Assert.Equal(48, preferences.getInt("__adsGravity", 0));
+	}
+
+	[Fact]
+	public void Held_keys_turn_the_direction_and_gravity_follows()
+	{
+		var camera = new GameObject("Camera") { tag = FDConstants.OTHER_TAG };
+		camera.AddComponent<Camera>();
+		var keyboard = new GameObject("Controls").AddComponent<FDKeyboard>();
+		UnityEngine.Object.Instantiate(camera);
+		UnityEngine.Object.Instantiate(keyboard.gameObject);
+		Input.SetKey(KeyCode.A, true);
+		Frames(50);
+		Input.SetKey(KeyCode.A, false);
+		Assert.Equal(330, keyboard.direction, 0.5);
+		Assert.Equal(9.8 * Math.Cos(330 * Math.PI / 180), Physics.gravity.x, 0.05);
+		Assert.Equal(9.8 * Math.Sin(330 * Math.PI / 180), Physics.gravity.y, 0.05);
+		Input.SetKey(KeyCode.RightArrow, true);
+		Frames(25);
+		Input.SetKey(KeyCode.RightArrow, false);
+		Assert.Equal(300, keyboard.direction, 0.5);
+	}
+}
