@@ -7,7 +7,7 @@ using Xunit;
 
 /// <summary>
 /// Each test starts with an empty scene, fresh saved progress in a file of its own, English, and the
-/// console captured.
+/// console captured; the game is then started and played through the example's commands.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
@@ -22,15 +22,27 @@ public abstract class GameTest : IDisposable
 		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "game-tests", "playerprefs.txt");
 		PlayerPrefs.DeleteAll();
 		Application.systemLanguage = SystemLanguage.English;
+		Time.timeScale = 1;
 		Console.SetOut(output);
 	}
 
-	protected static void Frames(int count)
+	protected static void Do(params string[] commands)
 	{
-		for (int i = 0; i < count; i++) {
-			Engine.Frame();
+		foreach (string command in commands) {
+			Host.Do(command);
 		}
 	}
+
+	protected static void EnterLevel(int number)
+	{
+		Host.Start(1024, 768);
+		Do("click Play", "click PackIcon", "click " + number);
+	}
+
+	protected static GameObject Find(string name) => GameObject.Find(name);
+	protected static string Text(string name) => Find(name).GetComponent<tk2dTextMesh>().shownText;
+	protected static T Controller<T>() => Find("GameController").GetComponent<T>();
+	protected static Android.InMemorySharedPreference Ads => Android.InMemorySharedPreference.getStaticInstance();
 
 	public void Dispose()
 	{

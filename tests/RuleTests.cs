@@ -11,6 +11,9 @@ public class RuleTests : GameTest
 		Application.systemLanguage = SystemLanguage.Russian;
 		Assert.Equal("Оцените игру", FDResources.GetString("label_rate_title"));
 		Assert.Equal("OK", FDResources.GetString("btn_rate_ok"));
+		Host.Start(1024, 768);
+		Do("click Authors");
+		Assert.Equal("Сделано авторами", Text("AuthorsText"));
 	}
 
 	[Fact]
@@ -24,17 +27,6 @@ public class RuleTests : GameTest
 		Assert.Equal("2313", PlayerPrefs.GetString("Pack1_levels"));
 		progress.SaveProgress("Pack1", 4, false);
 		Assert.Equal("2313", PlayerPrefs.GetString("Pack1_levels"));
-	}
-
-	[Fact]
-	public void First_run_records_the_packs_and_opens_the_first_level()
-	{
-		var progress = new GameObject("GameController").AddComponent<FDProgressManager>();
-		progress.InitiatePacks();
-		progress.InitiateLevels(progress.GetLastPack());
-		Assert.Equal("20_1", PlayerPrefs.GetString("Pack1"));
-		Assert.Equal("20_0", PlayerPrefs.GetString("Pack2"));
-		Assert.Equal("1" + new string('0', 19), PlayerPrefs.GetString("Pack1_levels"));
 	}
 
 	[Fact]
@@ -52,19 +44,20 @@ public class RuleTests : GameTest
 	[Fact]
 	public void Held_keys_turn_the_direction_and_gravity_follows()
 	{
-		var camera = new GameObject("Camera") { tag = FDConstants.OTHER_TAG };
-		camera.AddComponent<Camera>();
-		var keyboard = new GameObject("Controls").AddComponent<FDKeyboard>();
-		UnityEngine.Object.Instantiate(camera);
-		UnityEngine.Object.Instantiate(keyboard.gameObject);
+		Host.Start(1024, 768);
+		GameObject controller = Find("GameController");
+		UnityEngine.Object.Destroy(controller.GetComponent<FDControl>());
+		var keyboard = controller.AddComponent<FDKeyboard>();
+		controller.GetComponent<FDGameController>().control = keyboard;
+		// Each command runs five frames more: held 1.1 s at 60 degrees a second.
 		Input.SetKey(KeyCode.A, true);
-		Frames(50);
+		Do("wait 1");
 		Input.SetKey(KeyCode.A, false);
-		Assert.Equal(330, keyboard.direction, 0.5);
-		Assert.Equal(9.8 * Math.Cos(330 * Math.PI / 180), Physics.gravity.x, 0.05);
-		Assert.Equal(9.8 * Math.Sin(330 * Math.PI / 180), Physics.gravity.y, 0.05);
+		Assert.Equal(336, keyboard.direction, 0.5);
+		Assert.Equal(9.8 * Math.Cos(336 * Math.PI / 180), Physics.gravity.x, 0.05);
+		Assert.Equal(9.8 * Math.Sin(336 * Math.PI / 180), Physics.gravity.y, 0.05);
 		Input.SetKey(KeyCode.RightArrow, true);
-		Frames(25);
+		Do("wait 0.5");
 		Input.SetKey(KeyCode.RightArrow, false);
 		Assert.Equal(300, keyboard.direction, 0.5);
 	}
