@@ -102,16 +102,15 @@ public static class Host
 	/// </summary>
 	public static string Show()
 	{
-		GameObject[] shown = Engine.objects.Where(g => g.active).ToArray();
 		var lines = new List<string> {
 			"screen: " + FDApp.ScreenStatus + " (" + tk2dSystem.CurrentPlatform + ")",
-			"texts: " + string.Join(" | ", Shown<tk2dTextMesh>(shown).Select(t => t.shownText)),
-			"sprites: " + string.Join(" ", Shown<tk2dSprite>(shown).Where(s => s.renderer == null || s.renderer.enabled).Select(s => s.gameObject.name + (s.spriteId != 0 ? ":" + s.spriteId : ""))),
-			"buttons: " + string.Join(" ", Shown<tk2dButton>(shown).Where(b => b.enabled && b.collider.enabled).Select(b => b.gameObject.name)),
+			"texts: " + string.Join(" | ", Engine.Active<tk2dTextMesh>().Select(t => t.shownText)),
+			"sprites: " + string.Join(" ", Engine.Active<tk2dSprite>().Where(s => s.renderer == null || s.renderer.enabled).Select(s => s.gameObject.name + (s.spriteId != 0 ? ":" + s.spriteId : ""))),
+			"buttons: " + string.Join(" ", Engine.Active<tk2dButton>().Where(b => b.enabled && b.collider.enabled).Select(b => b.gameObject.name)),
 		};
 		GameObject wheel = GameObject.Find("Wheel");
 		if (wheel != null) {
-			lines.Add("level: " + string.Join(" ", shown.Where(g => g.collider != null && IsUnder(g, wheel)).Select(g => g.name + (g.collider.enabled ? "" : "(off)"))));
+			lines.Add("level: " + string.Join(" ", Engine.Active<Collider>().Where(c => IsUnder(c.gameObject, wheel)).Select(c => c.gameObject.name + (c.enabled ? "" : "(off)"))));
 		}
 		var ads = Android.InMemorySharedPreference.getStaticInstance();
 		lines.Add("banner: " + (ads.getBoolean("__adsVisible", false) ? "shown at " + (FDAdManager.Gravity)ads.getInt("__adsGravity", (int)FDAdManager.Gravity.BOTTOM) : "hidden"));
@@ -120,11 +119,6 @@ public static class Host
 			lines.Add(string.Format(CultureInfo.InvariantCulture, "direction: {0:0.#}, gravity: {1}, control: {2}", control.direction, Physics.gravity, control.GetType().Name));
 		}
 		return string.Join("\n", lines);
-	}
-
-	static IEnumerable<T> Shown<T>(GameObject[] shown)
-	{
-		return shown.Select(g => g.GetComponent<T>()).Where(c => c != null);
 	}
 
 	static bool IsUnder(GameObject go, GameObject ancestor)

@@ -71,7 +71,7 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = frameTime;
 			Time.time += frameTime;
-			foreach (MonoBehaviour mb in Running().Where(mb => !mb.started)) {
+			foreach (MonoBehaviour mb in Active<MonoBehaviour>().Where(mb => !mb.started)) {
 				if (mb.Running) {
 					mb.started = true;
 					if (Send(mb, "Start") is IEnumerator routine) {
@@ -80,13 +80,13 @@ namespace UnityEngine
 				}
 			}
 			foreach (string message in new[] { "FixedUpdate", "Update" }) {
-				foreach (MonoBehaviour mb in Running().Where(mb => mb.started)) {
+				foreach (MonoBehaviour mb in Active<MonoBehaviour>().Where(mb => mb.started)) {
 					if (mb.Running) {
 						Send(mb, message);
 					}
 				}
 			}
-			foreach (Animation animation in objects.Where(g => g.active).SelectMany(g => g.components.OfType<Animation>()).ToArray()) {
+			foreach (Animation animation in Active<Animation>()) {
 				animation.Advance(frameTime);
 			}
 			foreach (Coroutine coroutine in coroutines.ToArray()) {
@@ -100,9 +100,12 @@ namespace UnityEngine
 			}
 		}
 
-		static MonoBehaviour[] Running()
+		/// <summary>
+		/// The components of that type on the active objects in the scene.
+		/// </summary>
+		public static T[] Active<T>()
 		{
-			return objects.Where(g => g.active).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
+			return objects.Where(g => g.active).SelectMany(g => g.components.OfType<T>()).ToArray();
 		}
 
 		/// <summary>
@@ -498,8 +501,7 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hit)
 		{
 			hit = new RaycastHit {
-				collider = Engine.objects.Where(g => g.active).SelectMany(g => g.components.OfType<Collider>())
-					.Where(c => c.enabled && c.bounds.center.z >= ray.origin.z && c.bounds.Contains(new Vector3(ray.origin.x, ray.origin.y, c.bounds.center.z)))
+				collider = Engine.Active<Collider>().Where(c => c.enabled && c.bounds.center.z >= ray.origin.z && c.bounds.Contains(new Vector3(ray.origin.x, ray.origin.y, c.bounds.center.z)))
 					.OrderBy(c => c.bounds.center.z).FirstOrDefault()
 			};
 			return hit.collider != null;
