@@ -8,7 +8,7 @@ public abstract class FDAdManager
 		/// These values are sent unchanged to the Android side.
 		/// </summary>
 		TOP = 48,
-		BOTTOM = 50
+		BOTTOM = 80
 	}
 
 	private static FDAdManager instance;

@@ -39,6 +39,8 @@ public class RuleTests : GameTest
 		Assert.True(preferences.getBoolean("__adsVisible", false));
 		FDAdManager.get().SetAdsGravity(FDAdManager.Gravity.TOP);
 		Assert.Equal(48, preferences.getInt("__adsGravity", 0));
+		FDAdManager.get().SetAdsGravity(FDAdManager.Gravity.BOTTOM);
+		Assert.Equal(80, preferences.getInt("__adsGravity", 0));
 	}
 
 	[Fact]
