@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Extra action a switch or star can start from its own GameObject.
+/// Extra action a switch (its additionalEvent) or star (on its own GameObject) can start.
 /// </summary>
 public abstract class FDEvent : MonoBehaviour
 {

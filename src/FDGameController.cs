@@ -86,10 +86,10 @@ public class FDGameController : MonoBehaviour {
 			FDSwitch swicth = trigger.GetComponent<FDSwitch>();
 			swicth.OpenGates();
 
-			// The event component is looked up on the switch itself.
+			// The switch's extra event may live on another object.
 			if (swicth.additionalEvent != null)
 			{
-				FDEvent e = swicth.GetComponent<FDEvent>();
+				FDEvent e = swicth.additionalEvent;
 				e.StartEvent();
 			}
 

@@ -69,7 +69,8 @@ public class PlayTests : GameTest
 		Assert.False(Find("DownGate").collider.enabled);
 		Assert.True(gates.animation.isPlaying);
 		Assert.Contains("sound: button", output.ToString());
-		Assert.NotNull(Find("HiddenStar"));
+		GameObject hiddenStar = Find("HiddenStar");
+		Assert.NotNull(hiddenStar);
 		Do("touch Switch");
 		Assert.False(gates.isOpen());
 		Assert.True(Find("UpGate").collider.enabled);
@@ -80,6 +81,15 @@ public class PlayTests : GameTest
 		Assert.False(gates.isOpen());
 		Do("touch OneUseSwitch");
 		Assert.False(gates.isOpen());
+
+		// An extra event on another object, the switch having none of its own.
+		var toggle = Find("Switch").GetComponent<FDSwitch>();
+		UnityEngine.Object.Destroy(toggle.GetComponent<FDEvent>());
+		var reveal = new GameObject("Reveal").AddComponent<FDActiveStar>();
+		reveal.star = new[] { hiddenStar };
+		toggle.additionalEvent = reveal;
+		Do("touch Switch");
+		Assert.NotNull(Find("HiddenStar"));
 	}
 
 	[Fact]
