@@ -25,7 +25,7 @@ public class FDCandle : FDElement {
 			transform.localScale = new Vector3(transform.localScale.x, 0, transform.localScale.z);
 		}
 
-		if (!fireInStart && startTime > 1) {
+		if (!fireInStart && startTime > 1 && particle != null) {
 			yield return new WaitForSeconds(startTime - 1);
 			particle.Play();
 			yield return new WaitForSeconds(1);
@@ -43,7 +43,9 @@ public class FDCandle : FDElement {
 				fire = false;
 				animation["candle_down"].speed = 1;
 				animation.Play("candle_down");
-				particle.Stop();
+				if (particle != null) {
+					particle.Stop();
+				}
 				
 			} else if (!fire && withoutFireInterval != 0) {
 				if (withoutFireInterval > 1 && particle != null) {

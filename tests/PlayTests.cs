@@ -107,6 +107,12 @@ public class PlayTests : GameTest
 		Assert.DoesNotContain("sound: boom", output.ToString());
 		Do("wait 2", "touch Candle");
 		Assert.Contains("sound: boom", output.ToString());
+
+		// Without a particle the flame still goes down and comes back.
+		Find("Candle").GetComponent<FDCandle>().particle = null;
+		output.GetStringBuilder().Clear();
+		Do("touch Star", "wait 4.6", "touch Candle");
+		Assert.Contains("sound: boom", output.ToString());
 	}
 
 	[Fact]
