@@ -34,10 +34,10 @@ public class FDTouch : FDControl
 		var raycastHit = default(RaycastHit);
 		var ray = this.otherCamera.ScreenPointToRay(position);
 		this.startPoint = this.otherCamera.ScreenToWorldPoint(position);
+		this.startAngle = this.direction;
 		// A drag starts only on a collider tagged as the back wheel.
 		if (Physics.Raycast(ray, out raycastHit) && raycastHit.collider.gameObject.tag == FDConstants.BACKWHEEL_TAG)
 		{
-			this.startAngle = this.direction;
 			return true;
 		}
 		return false;
