@@ -18,7 +18,7 @@ public abstract class FDControl : MonoBehaviour
 	/// <summary>
 	/// Wheel sprites turn this many times faster than the camera.
 	/// </summary>
-	private float z = 4.16666651f;
+	private float wheelTurnFactor = 4.16666651f;
 
 	protected internal virtual void Start()
 	{
@@ -44,12 +44,11 @@ public abstract class FDControl : MonoBehaviour
 			{
 				// Rotates by the change since the last frame, dir being the last applied angle.
 				this.myCamera.transform.Rotate(Vector3.forward, this.direction - this.dir);
-				GameObject[] array = this.wheels;
-				foreach (var gameObject in array)
+				foreach (GameObject wheel in this.wheels)
 				{
-					if (gameObject != null)
+					if (wheel != null)
 					{
-						gameObject.transform.Rotate(Vector3.forward, (this.direction - this.dir) * this.z);
+						wheel.transform.Rotate(Vector3.forward, (this.direction - this.dir) * this.wheelTurnFactor);
 					}
 				}
 			}
@@ -74,7 +73,7 @@ public abstract class FDControl : MonoBehaviour
 	public void SetGravitation()
 	{
 		// Degrees become a gravity vector, e.g. 270 gives (0, -9.8) pointing down.
-		this.gravitation.Set(Mathf.Cos(this.direction * ((float)Math.PI / 180f)) * this.power, Mathf.Sin(this.direction * ((float)Math.PI / 180f)) * this.power, 0f);
+		this.gravitation.Set(Mathf.Cos(this.direction * Mathf.Deg2Rad) * this.power, Mathf.Sin(this.direction * Mathf.Deg2Rad) * this.power, 0f);
 		Physics.gravity = this.gravitation;
 		// Normalised after the vector is built, so one step may use an angle slightly outside
 		// 0..360; cosine and sine accept it.

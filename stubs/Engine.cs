@@ -578,6 +578,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public const float Deg2Rad = MathF.PI / 180f;
+		public const float Rad2Deg = 180f / MathF.PI;
 		public static float Cos(float f) => MathF.Cos(f);
 		public static float Sin(float f) => MathF.Sin(f);
 		public static float Atan2(float y, float x) => MathF.Atan2(y, x);
