@@ -1,10 +1,9 @@
-using System;
 using UnityEngine;
 
 public class FDTouch : FDControl
 {
 	private Vector3 center = new Vector3(0f, 0f, 0f);
-	private Camera otherCamera;
+	private Camera mainCamera;
 	private float startAngle;
 	private Vector3 startPoint;
 	private Vector3 aimPoint;
@@ -14,7 +13,7 @@ public class FDTouch : FDControl
 	protected internal override void Start()
 	{
 		base.Start();
-		this.otherCamera = Camera.mainCamera;
+		this.mainCamera = Camera.mainCamera;
 		this.first = true;
 	}
 
@@ -31,9 +30,9 @@ public class FDTouch : FDControl
 
 	private bool touchesBegan(Vector3 position)
 	{
-		var raycastHit = default(RaycastHit);
-		var ray = this.otherCamera.ScreenPointToRay(position);
-		this.startPoint = this.otherCamera.ScreenToWorldPoint(position);
+		RaycastHit raycastHit;
+		Ray ray = this.mainCamera.ScreenPointToRay(position);
+		this.startPoint = this.mainCamera.ScreenToWorldPoint(position);
 		this.startAngle = this.direction;
 		// A drag starts only on a collider tagged as the back wheel.
 		if (Physics.Raycast(ray, out raycastHit) && raycastHit.collider.gameObject.tag == FDConstants.BACKWHEEL_TAG)
@@ -45,11 +44,11 @@ public class FDTouch : FDControl
 
 	private void touchesMoved(Vector3 position)
 	{
-		this.aimPoint = this.otherCamera.ScreenToWorldPoint(position);
+		this.aimPoint = this.mainCamera.ScreenToWorldPoint(position);
 		// Angle swept around the origin from the press point to the pointer, in degrees; atan2(x,
 		// y) measures from the y axis.
-		float f = (Mathf.Atan2(this.aimPoint.x - this.center.x, this.aimPoint.y - this.center.y) - Mathf.Atan2(this.startPoint.x - this.center.x, this.startPoint.y - this.center.y)) * 180f / (float)Math.PI;
-		this.direction = this.startAngle + f;
+		float sweptAngle = (Mathf.Atan2(this.aimPoint.x - this.center.x, this.aimPoint.y - this.center.y) - Mathf.Atan2(this.startPoint.x - this.center.x, this.startPoint.y - this.center.y)) * Mathf.Rad2Deg;
+		this.direction = this.startAngle + sweptAngle;
 	}
 
 	protected internal override void Update()
