@@ -5,12 +5,12 @@ public class FDRateMeHelper : UnityEngine.Object
 {
 	public static bool showRateMeDialog(bool forced)
 	{
-		var androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		var unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		// The Unity activity hosts the dialog.
-		var unityActivity = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity");
-		var androidJavaClass2 = new AndroidJavaClass("com.zalnovel.unity3d.util.RateMeDialogHelper");
+		var unityActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+		var rateMeDialogHelper = new AndroidJavaClass("com.zalnovel.unity3d.util.RateMeDialogHelper");
         string message = string.Format(FDResources.GetString("label_rate_message"), "Ancient Engine");
 		// Returns the value reported by the Java helper; the texts come from FDResources.
-		return androidJavaClass2.CallStatic<bool>("showDialog", new object[] { unityActivity, forced, FDResources.GetString("label_rate_title"), message, FDResources.GetString("btn_rate_ok"), FDResources.GetString("btn_rate_cancel") });
+		return rateMeDialogHelper.CallStatic<bool>("showDialog", unityActivity, forced, FDResources.GetString("label_rate_title"), message, FDResources.GetString("btn_rate_ok"), FDResources.GetString("btn_rate_cancel"));
 	}
 }
