@@ -83,14 +83,13 @@ public class FDGameController : MonoBehaviour {
 		GameObject trigger = collision.collider.gameObject;
 		if (trigger.tag == FDConstants.SWITCH_TAG) {
 			soundManager.onSound(4, false);
-			FDSwitch swicth = trigger.GetComponent<FDSwitch>();
-			swicth.OpenGates();
+			FDSwitch touchedSwitch = trigger.GetComponent<FDSwitch>();
+			touchedSwitch.OpenGates();
 
 			// The switch's extra event may live on another object.
-			if (swicth.additionalEvent != null)
+			if (touchedSwitch.additionalEvent != null)
 			{
-				FDEvent e = swicth.additionalEvent;
-				e.StartEvent();
+				touchedSwitch.additionalEvent.StartEvent();
 			}
 
 		} else if (trigger.tag == FDConstants.FINISH_TAG) {
