@@ -25,8 +25,8 @@ public class FDPackController : MonoBehaviour {
 	}
 
 	private void UpdateInfo() {
-		left.gameObject.active = IsLeftLevelExist();
-		right.gameObject.active = IsRightLevelExist();
+		left.gameObject.active = IsLeftPackExist();
+		right.gameObject.active = IsRightPackExist();
 
 		if(FDApp.CurrentPack.Access == 0) {
 			back.enabled = false;
@@ -49,14 +49,14 @@ public class FDPackController : MonoBehaviour {
 		icon.transform.parent = back.transform;
 	}
 
-	public bool IsRightLevelExist() {
+	public bool IsRightPackExist() {
 		if(FDApp.CurrentPack.GetIndex() + 1 < FDConstants.packs.Count) { 
 			return true; 
 		}
 		return false;
 	}
 
-	public bool IsLeftLevelExist() {
+	public bool IsLeftPackExist() {
 		// Index 0 is the first pack, so there is no pack to its left.
 		if(FDApp.CurrentPack.GetIndex() < 1) {return false;}
 		return true;
@@ -64,7 +64,7 @@ public class FDPackController : MonoBehaviour {
 
 	public void LeftPackClicked() {
 		DeleteCurrent();
-		// Callers must check IsLeftLevelExist first; index minus one is out of range on the first
+		// Callers must check IsLeftPackExist first; index minus one is out of range on the first
 		// pack.
 		FDApp.CurrentPack = progressManager.GetPack(FDConstants.packs[FDApp.CurrentPack.GetIndex()-1].Name);
 		SavePack();
