@@ -16,10 +16,10 @@ public class TapListener : MonoBehaviour
 		{
 			Vector3 position = this.otherCamera.ScreenToWorldPoint(Input.mousePosition);
 			// The point is moved to the collider's depth so the bounds test compares only x and y.
-			position.z = base.transform.collider.bounds.center.z;
-			if (base.transform.collider.bounds.Contains(position))
+			position.z = transform.collider.bounds.center.z;
+			if (transform.collider.bounds.Contains(position))
 			{
-				FDListenerManager.InvokeEvent(base.gameObject);
+				FDListenerManager.InvokeEvent(gameObject);
 			}
 		}
 	}
