@@ -44,7 +44,6 @@ public class FDResources : UnityEngine.Object
    textAsset = (TextAsset) Resources.Load("Locale/strings", typeof(TextAsset));
   }
 
-  Dictionary<String, String> translation = dict;
   if(textAsset != null)
   {
    XMLReader reader = new XMLReader();
@@ -70,8 +69,8 @@ public class FDResources : UnityEngine.Object
     if(child.attributes.TryGetValue("name", out keyName))
     {
      // Remove first so a repeated name overrides instead of throwing.
-     translation.Remove(keyName);
-     translation.Add(keyName, child.content);
+     dict.Remove(keyName);
+     dict.Add(keyName, child.content);
     }
    }
 
